@@ -1,0 +1,7 @@
+namespace ConsoleApplication1
+{
+    public class XmlHelper
+    {
+
+    }
+}
