@@ -11,14 +11,14 @@ namespace ConsoleApplication1
     {
         static void Main(string[] args)
         {
-            DataSet ds2 = Xml2DataTable("d:\\dtxml.xml");
+            DataSet ds2 = Xml2DataTable("dtxml.xml");
 
 
             DataTable dt = ds2.Tables[0];
-            dt.WriteXmlSchema(@"d:\dtxmlbak2.xml");
-            dt.WriteXml(@"d:\dtxmlbak3.xml");
+            dt.WriteXmlSchema(@"dtxmlbak2.xml");
+            dt.WriteXml(@"dtxmlbak3.xml");
 
-            DataSet ds = Xml2DataTable("d:\\dtxmlbak3.xml");
+            DataSet ds = Xml2DataTable("dtxmlbak3.xml");
 
 
             XmlDocumentReadDemo();
@@ -31,7 +31,7 @@ namespace ConsoleApplication1
             XmlDocument doc = new XmlDocument();
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreComments = true;//忽略文档里面的注释
-            using (XmlReader reader = XmlReader.Create("d:/demo.xml", settings))
+            using (XmlReader reader = XmlReader.Create("demo.xml", settings))
             {
                 doc.Load(reader);
                 XmlNode xn = doc.SelectSingleNode("bookstore");
@@ -61,7 +61,7 @@ namespace ConsoleApplication1
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load("d:/demo.xml");
+            doc.Load("demo.xml");
             XmlNode root = doc.SelectSingleNode("bookstore"); //查找<bookstore>   
             XmlElement xe1 = doc.CreateElement("test");
             XmlAttribute attr = doc.CreateAttribute("Type");//创建属性
@@ -74,7 +74,7 @@ namespace ConsoleApplication1
             xe1.AppendChild(xe2);
             xe1.AppendChild(commentNode1);
             root.AppendChild(xe1); //将test元素加到bookstore下
-            doc.Save("d:/demov2.xml");
+            doc.Save("demov2.xml");
         }
 
 
@@ -85,7 +85,7 @@ namespace ConsoleApplication1
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load("d:/demo.xml");
+            doc.Load("demo.xml");
 
             XmlNode root = doc.DocumentElement; //查找<bookstore>   
             string nodePath = string.Format("/bookstore/book[@ISBN=\"{0}\"]", "7-111-19149-6");
@@ -100,13 +100,13 @@ namespace ConsoleApplication1
             el.AppendChild(newEl);
 
 
-            doc.Save("d:/demod.xml");
+            doc.Save("demod.xml");
         }
 
 
         public static void XmlTextReaderDemo()
         {
-            XmlTextReader reader = new XmlTextReader("d:/demo.xml");
+            XmlTextReader reader = new XmlTextReader("demo.xml");
             reader.XmlResolver = null;
 
             List<BookModel> bookList = new List<BookModel>();
@@ -150,7 +150,7 @@ namespace ConsoleApplication1
 
         public static void XmlTextWriterDemo()
         {
-            XmlTextWriter writer = new XmlTextWriter("d:/demoWriter.xml", null);
+            XmlTextWriter writer = new XmlTextWriter("demoWriter.xml", null);
             //将空白区域加入每一行的开头。若没这句，则输出的xml书写层次不明显。
             writer.Formatting = Formatting.Indented;
             /* 使用 WriteStartDocument 方法写入 XML 声明 */
@@ -179,7 +179,7 @@ namespace ConsoleApplication1
             XElement books;
 
             //Load the XML document
-            books = XElement.Load("d:/demoLinq.xml");
+            books = XElement.Load("demoLinq.xml");
 
             string id = "7-111-19149-1";
             var query = from ele in books.Elements()
@@ -198,7 +198,7 @@ namespace ConsoleApplication1
                                   new XElement("price", "9999"));
             }
 
-            books.Save("d:/demoLinq.xml");
+            books.Save("demoLinq.xml");
         }
 
 
