@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -15,6 +16,32 @@ namespace ConsoleApplication1.Tests
         private static XElement Book(XElement root, string isbn)
         {
             return root.Elements("book").Single(b => (string)b.Attribute("ISBN") == isbn);
+        }
+
+        private static void AssertBooksOfDemoXml(List<BookModel> bookList)
+        {
+            XElement[] books = XElement.Load("demo.xml").Elements("book").ToArray();
+            Assert.True(bookList.Count > books.Length);
+            for (int i = 0; i < books.Length; i++)
+            {
+                Assert.Equal((string)books[i].Attribute("ISBN"), bookList[i].BookISBN);
+                Assert.Equal((string)books[i].Attribute("Type"), bookList[i].BookType);
+                Assert.Equal((string)books[i].Element("title"), bookList[i].BookName);
+                Assert.Equal((string)books[i].Element("author"), bookList[i].BookAuthor);
+                Assert.Equal((double)books[i].Element("price"), bookList[i].BookPrice);
+            }
+        }
+
+        [Fact]
+        public void XmlDocumentReadDemoReturnsBooks()
+        {
+            AssertBooksOfDemoXml(Program.XmlDocumentReadDemo());
+        }
+
+        [Fact]
+        public void XmlTextReaderDemoReturnsBooks()
+        {
+            AssertBooksOfDemoXml(Program.XmlTextReaderDemo());
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace ConsoleApplication1
             Console.ReadLine();
         }
 
-        public static void XmlDocumentReadDemo()
+        public static List<BookModel> XmlDocumentReadDemo()
         {
             List<BookModel> bookList = new List<BookModel>();
             XmlDocument doc = new XmlDocument();
@@ -51,6 +51,7 @@ namespace ConsoleApplication1
                 }
             }
             bookList.Add(new BookModel());
+            return bookList;
         }
 
 
@@ -104,7 +105,7 @@ namespace ConsoleApplication1
         }
 
 
-        public static void XmlTextReaderDemo()
+        public static List<BookModel> XmlTextReaderDemo()
         {
             XmlTextReader reader = new XmlTextReader("demo.xml");
             reader.XmlResolver = null;
@@ -144,6 +145,7 @@ namespace ConsoleApplication1
             reader.Close();
 
             bookList.Add(new BookModel());
+            return bookList;
         }
 
 
