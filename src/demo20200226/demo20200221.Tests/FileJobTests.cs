@@ -21,7 +21,7 @@ namespace ConsoleApplication1.Tests
         private static void AssertBooksOfDemoXml(List<BookModel> bookList)
         {
             XElement[] books = XElement.Load("demo.xml").Elements("book").ToArray();
-            Assert.True(bookList.Count > books.Length);
+            Assert.Equal(books.Length + 1, bookList.Count);
             for (int i = 0; i < books.Length; i++)
             {
                 Assert.Equal((string)books[i].Attribute("ISBN"), bookList[i].BookISBN);
@@ -42,6 +42,25 @@ namespace ConsoleApplication1.Tests
         public void XmlTextReaderDemoReturnsBooks()
         {
             AssertBooksOfDemoXml(Program.XmlTextReaderDemo());
+
+            //没有空白, author 在 title 之前的文件
+            string shipped = File.ReadAllText("demo.xml");
+            XElement root = XElement.Parse(shipped);
+            foreach (XElement book in root.Elements("book"))
+            {
+                XElement title = book.Element("title");
+                title.Remove();
+                book.Element("author").AddAfterSelf(title);
+            }
+            try
+            {
+                root.Save("demo.xml", SaveOptions.DisableFormatting);
+                AssertBooksOfDemoXml(Program.XmlTextReaderDemo());
+            }
+            finally
+            {
+                File.WriteAllText("demo.xml", shipped);
+            }
         }
 
         [Fact]

@@ -124,19 +124,19 @@ namespace ConsoleApplication1
                     }
                     if (reader.Name == "title")
                     {
-                        bookModel.BookName = reader.ReadElementContentAsString();
+                        bookModel.BookName = reader.ReadString();
                     }
                     if (reader.Name == "author")
                     {
-                        bookModel.BookAuthor = reader.ReadElementString().Trim();
+                        bookModel.BookAuthor = reader.ReadString().Trim();
                     }
                     if (reader.Name == "price")
                     {
-                        bookModel.BookPrice = Convert.ToDouble(reader.ReadElementString().Trim());
+                        bookModel.BookPrice = Convert.ToDouble(reader.ReadString().Trim());
                     }
                 }
                 //结束元素</>
-                if (reader.NodeType == XmlNodeType.EndElement)
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "book")
                 {
                     bookList.Add(bookModel);
                     bookModel = new BookModel();
