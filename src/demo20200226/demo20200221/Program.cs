@@ -135,7 +135,7 @@ namespace ConsoleApplication1
                         bookModel.BookPrice = Convert.ToDouble(reader.ReadString().Trim());
                     }
                 }
-                //结束元素</>
+                //结束元素</book>
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "book")
                 {
                     bookList.Add(bookModel);
