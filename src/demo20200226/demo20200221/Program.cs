@@ -41,8 +41,8 @@ namespace ConsoleApplication1
                 {
                     BookModel model = new BookModel();
                     XmlElement xe2 = (XmlElement)xn1;//将子节点类型转换为XmlElement类型
-                    model.BookISBN = xe2.GetAttribute("ISBN").ToString();
-                    model.BookType = xe2.GetAttribute("Type").ToString();
+                    model.BookISBN = xe2.GetAttribute("ISBN");
+                    model.BookType = xe2.GetAttribute("Type");
                     XmlNodeList xnl0 = xe2.ChildNodes;
                     model.BookName = xnl0.Item(0).InnerText;
                     model.BookAuthor = xnl0.Item(1).InnerText;
