@@ -18,7 +18,7 @@ namespace ConsoleApplication1
             dt.WriteXmlSchema(@"dtxmlbak2.xml");
             dt.WriteXml(@"dtxmlbak3.xml");
 
-            DataSet ds = Xml2DataTable("dtxmlbak3.xml");
+            Xml2DataTable("dtxmlbak3.xml");
 
 
             XmlDocumentReadDemo();
@@ -228,8 +228,7 @@ namespace ConsoleApplication1
                     stream.Seek(0, System.IO.SeekOrigin.Begin);
                     stream.Read(arr, 0, count);
 
-                    string outStr = System.Text.Encoding.Default.GetString(arr).Trim();
-                    return outStr;
+                    return System.Text.Encoding.Default.GetString(arr).Trim();
                 }
                 catch (System.Exception ex)
                 {
@@ -258,7 +257,6 @@ namespace ConsoleApplication1
         /// <returns></returns>
         public static DataSet Xml2DataTable(string pathFile)
         {
-            System.IO.StringReader stream = null;
             XmlTextReader reader = null;
             try
             {
@@ -269,9 +267,8 @@ namespace ConsoleApplication1
                 xmlDS.ReadXml(reader);
                 return xmlDS;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string strTest = ex.Message;
                 return null;
             }
             finally
